@@ -1,0 +1,116 @@
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+
+/// <summary>
+/// Vital effects are copied from the Drink_SO asset in Start; alcoholic drinks add hunger, alcohol
+/// and fatigue instead of food.
+/// </summary>
+public abstract class Drink : Consumeable
+{
+    [HideInInspector] public float drink;
+    [HideInInspector] public float food;
+    [HideInInspector] public float hunger;
+    [HideInInspector] public float urine;
+    [HideInInspector] public float alcohol;
+    [HideInInspector] public float fatigue;
+
+    public Drink_SO so_drink;
+    public Transform brokenBottlePrefab;
+    public float groundHitPower;
+
+    private void OnCollisionEnter(Collision collision)
+    {
+        if (this is IGlassBottle)
+        {
+            Collision col = collision;
+
+            if (col != null)
+            {
+                if (col.gameObject.GetComponent<CanBreakThings>())
+                {
+                    // Compares the squared speed, so groundHitPower must be set as a squared
+                    // threshold; for example, 25 means a speed of 5.
+                    if (col.relativeVelocity.sqrMagnitude >= groundHitPower)
+                    {
+                        SFX_Storage.bottleHitGroundSFX();
+
+                        // The intact bottle is hidden and parked before the broken prefab spawns
+                        // at the same pose.
+                        S_Transform.MoveObjectToTrashBin(gameObject.transform);
+
+                        S_Transform.InstantiateObject(brokenBottlePrefab, gameObject.transform.position, gameObject.transform.rotation);
+                    }
+                    else
+                    {
+                        SFX_Storage.emptyBottleHitGroundSFX();
+                    }
+                }
+            }
+        }
+    }
+
+    public override void Start()
+    {
+        base.Start();
+
+        objectName = so_drink.drinkName;
+        productCost = so_drink.drinkCost;
+        amountToConsume = so_drink.drinkAmount;
+
+        drink = so_drink.drink;
+        food = so_drink.food;
+        hunger = so_drink.hunger;
+        urine = so_drink.urine;
+        alcohol = so_drink.alcohol;
+        fatigue = so_drink.fatigue;
+    }
+
+    public override void Update()
+    {
+        Throw();
+
+        if (isConsuming)
+        {
+            // Each frame starts a new coroutine that runs one step, so the vitals are applied once
+            // per frame for as long as consuming lasts.
+            StartCoroutine(Consume());
+        }
+        else
+        {
+            StopCoroutine(Consume());
+        }
+    }
+
+    private IEnumerator Consume()
+    {
+        if (this is IAlcohol)
+        {
+            // Vital amounts are added every frame and do not scale with deltaTime, so the total
+            // depends on frame rate.
+            Vitals.instance.Drink(drink);
+            Vitals.instance.AddHunger(hunger);
+            Vitals.instance.AddUrine(urine);
+            Vitals.instance.AddAlcohol(alcohol);
+            Vitals.instance.AddFatigue(fatigue);
+        }
+        else
+        {
+            Vitals.instance.Drink(drink);
+            Vitals.instance.Eat(food);
+            Vitals.instance.AddUrine(urine);
+        }
+
+        // Example: an amount of 10 lasts 2 seconds.
+        amountToConsume -= 5 * Time.deltaTime;
+
+        if (amountToConsume <= 0)
+        {
+            amountToConsume = 0;
+            StartCoroutine(StopConsumeAnimation());
+            isConsuming = false;
+        }
+
+        yield return null;
+    }
+}
