@@ -1,0 +1,7 @@
+/// <summary>
+/// Marks a food.
+/// </summary>
+public interface IFood
+{
+    void I_Food();
+}
