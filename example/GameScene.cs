@@ -294,7 +294,7 @@ public class GameScene
         string buttons = string.Join(" ", phone.appButtonsText.Select(t => ColorName(t.color)));
         screen.AppendLine($"phone: {(phone.animator.GetBool("isOpen") ? "open" : "closed")}, {app} shown, buttons {buttons} | cursor: {Cursor.lockState} | lights: {OnOff(light0)} {OnOff(light1)}");
         Vector3 facing = player.transform.forward, looking = playerCamera.transform.forward;
-        float yaw = (MathF.Atan2(facing.x, facing.z) * 180 / MathF.PI + 360) % 360, pitch = -MathF.Asin(looking.y) * 180 / MathF.PI;
+        float yaw = (MathF.Atan2(facing.x, facing.z) * 180 / MathF.PI + 360) % 360, pitch = -MathF.Asin(Math.Clamp(looking.y, -1, 1)) * 180 / MathF.PI + 0f;
         string held = hand.transform.childCount == 0 ? "empty" : hand.transform.GetChild(0).GetComponent<Interactable>().objectName;
         screen.AppendLine($"player at {player.transform.position}, facing {yaw:0}°, pitch {pitch:0}°, eyes {playerCamera.transform.localPosition.y:0.00} | hand: {held}");
         string animators = string.Join(", ", new[] { (hand, "isConsuming"), (door.gameObject, "isOpen"), (window.gameObject, "isOpen") }

@@ -111,14 +111,21 @@ namespace UnityEngine
             return length - MathF.Abs(m - length);
         }
 
-        /// <summary>Eases current toward target as a critically damped spring over smoothTime, one frame of Time.deltaTime.</summary>
+        /// <summary>Eases current toward target as a critically damped spring over smoothTime, one frame of
+        /// Time.deltaTime, and never overshoots the target.</summary>
         public static float SmoothDamp(float current, float target, ref float currentVelocity, float smoothTime)
         {
             float omega = 2f / MathF.Max(0.0001f, smoothTime), x = omega * Time.deltaTime;
             float decay = 1f / (1f + x + 0.48f * x * x + 0.235f * x * x * x);
             float change = current - target, temp = (currentVelocity + omega * change) * Time.deltaTime;
             currentVelocity = (currentVelocity - omega * temp) * decay;
-            return target + (change + temp) * decay;
+            float output = target + (change + temp) * decay;
+            if (target - current > 0 == output > target)
+            {
+                currentVelocity = 0;
+                return target;
+            }
+            return output;
         }
     }
 }

@@ -66,14 +66,14 @@ namespace UnityEngine
         public Vector3 center = new Vector3(0, 1, 0);
         public float height = 2;
 
-        /// <summary>Translates, but never lets the bottom sink into a collider below the controller's centre.</summary>
+        /// <summary>Translates, but never moves the bottom down into a collider below the controller's centre.</summary>
         public void Move(Vector3 motion)
         {
-            Vector3 next = transform.position + motion;
+            Vector3 now = transform.position, next = now + motion;
             float bottom = center.y - height / 2;
             foreach (Collider c in Physics.Colliders())
-                if (c.gameObject != gameObject && Physics.Above(c, next) && c.top <= transform.position.y + center.y && next.y + bottom < c.top)
-                    next.y = c.top - bottom;
+                if (c.gameObject != gameObject && Physics.Above(c, next) && c.top <= now.y + center.y && next.y + bottom < c.top)
+                    next.y = MathF.Max(next.y, MathF.Min(now.y, c.top - bottom));
             transform.position = next;
         }
     }
