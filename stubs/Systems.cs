@@ -34,7 +34,7 @@ namespace UnityEngine
             ? new Vector3(Camera.screenWidth / 2, Camera.screenHeight / 2, 0) : Vector3.zero;
     }
 
-    public enum CursorLockMode { None, Locked, Confined }
+    public enum CursorLockMode { None, Locked }
 
     public static class Cursor
     {
@@ -48,12 +48,10 @@ namespace UnityEngine
         public bool GetBool(string name) => _bools.TryGetValue(name, out bool value) && value;
     }
 
-    public class Renderer : Component
+    public class MeshRenderer : Component
     {
         public bool enabled { get; set; } = true;
     }
-
-    public class MeshRenderer : Renderer { }
 
     /// <summary>A named blank placeholder.</summary>
     public class AudioClip : Object { }
