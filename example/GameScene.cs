@@ -20,7 +20,6 @@ public class GameScene
     public const int InteractableLayer = 6, GroundLayer = 7;
     private static readonly string[] _vitalNames = { "health", "thirst", "hunger", "urine", "alcohol", "fatigue" };
 
-    public SO_Player so_player;
     public GameObject player, playerCamera, hand, interactionUI, trashBin, light0, light1, sign;
     public TMP_Text label;
     public Slider charge;
@@ -31,18 +30,15 @@ public class GameScene
     public SFX_Storage sfx;
     public Juice juice;
     public Sandwich sandwich;
-    public Sausage sausage;
     public Door door;
     public Window window;
-    public Bed bed;
-    public Grill grill;
 
     public static GameScene Build()
     {
         CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
         SceneManager.LoadScene("Game");
         GameScene s = new GameScene();
-        s.so_player = Asset<SO_Player>(p =>
+        SO_Player settings = Asset<SO_Player>(p =>
         {
             p.mouseSensitivity = 90;
             p.interactionMask = 1 << InteractableLayer;
@@ -68,17 +64,17 @@ public class GameScene
         s.playerCamera = Make("Main Camera", new Vector3(0, 2.5f, 0), s.player);
         Camera camera = s.playerCamera.AddComponent<Camera>();
         PLAYER_Camera look = s.playerCamera.AddComponent<PLAYER_Camera>();
-        Serialize(look, "_so_player", s.so_player);
+        Serialize(look, "_so_player", settings);
         Serialize(look, "_playerBody", s.player.transform);
         s.hand = Make("HandPoint", new Vector3(0.15f, -0.25f, 0.5f), s.playerCamera);
         s.hand.AddComponent<Animator>();
         PLAYER_Movement movement = s.player.AddComponent<PLAYER_Movement>();
-        Serialize(movement, "_so_player", s.so_player);
+        Serialize(movement, "_so_player", settings);
         Serialize(movement, "_playerCamera", camera);
         Serialize(movement, "_characterController", controller);
         Serialize(movement, "_groundCheck", groundCheck.transform);
         Interaction interaction = s.player.AddComponent<Interaction>();
-        interaction.so_player = s.so_player;
+        interaction.so_player = settings;
         interaction.playerCamera = camera;
 
         GameObject ground = Make("Ground", new Vector3(0, -0.5f, 0));
@@ -97,7 +93,7 @@ public class GameScene
 
         GameObject vitals = Make("Vitals", Vector3.zero);
         s.vitals = vitals.AddComponent<Vitals>();
-        s.vitals.so_player = s.so_player;
+        s.vitals.so_player = settings;
         s.vitals.vitalSliders = _vitalNames.Select(n => Make(n, Vector3.zero, vitals).AddComponent<Slider>()).ToArray();
         foreach (Slider slider in s.vitals.vitalSliders) slider.maxValue = 24;
         s.vitals.vitalSliderFillImages = _vitalNames.Select(n => Make(n + " fill", Vector3.zero, vitals).AddComponent<Image>()).ToArray();
@@ -156,16 +152,15 @@ public class GameScene
         s.juice.so_drink = DrinkAsset("Juice", 10, 3, 0.08f, 0.02f, 0, 0.02f, 0, 0);
         s.sandwich = Product<Sandwich>("Sandwich", Around(120));
         s.sandwich.so_food = Asset<Food_SO>(f => { f.foodName = "Sandwich"; f.foodAmount = 5; f.food = 0.1f; f.thirst = 0.05f; });
-        s.sausage = Product<Sausage>("Sausage", Around(150));
-        s.sausage.so_food = Asset<Food_SO>(f => { f.foodName = "Sausage"; f.foodAmount = 5; f.food = 0.1f; f.thirst = 0.2f; });
+        Product<Sausage>("Sausage", Around(150)).so_food = Asset<Food_SO>(f => { f.foodName = "Sausage"; f.foodAmount = 5; f.food = 0.1f; f.thirst = 0.2f; });
         s.door = Item<Door>("Door", Around(180), new Vector3(0.6f, 0.6f, 0.6f));
         s.door.canOpen = true;
         s.door.gameObject.AddComponent<Animator>();
         s.window = Item<Window>("Window", Around(210), new Vector3(0.6f, 0.6f, 0.6f));
         s.window.canOpen = true;
         s.window.gameObject.AddComponent<Animator>();
-        s.bed = Item<Bed>("Bed", Around(240), new Vector3(0.6f, 0.6f, 0.6f));
-        s.grill = Item<Grill>("Grill", Around(270), new Vector3(0.6f, 0.6f, 0.6f));
+        Item<Bed>("Bed", Around(240), new Vector3(0.6f, 0.6f, 0.6f));
+        Item<Grill>("Grill", Around(270), new Vector3(0.6f, 0.6f, 0.6f));
 
         GameObject lights = Make("Lights", new Vector3(0, 5, 0));
         s.light0 = Make("Light 0", new Vector3(-1, 0, 0), lights);

@@ -95,9 +95,9 @@ namespace UnityEngine
 
     public static class Physics
     {
-        public const float gravity = -9.81f;
+        private const float Gravity = -9.81f;
 
-        internal static IEnumerable<Collider> Colliders() =>
+        internal static List<Collider> Colliders() =>
             PlayerLoop.ActiveObjects().SelectMany(go => go.components.OfType<Collider>()).Where(c => c.enabled).ToList();
 
         internal static bool Above(Collider c, Vector3 p)
@@ -158,11 +158,11 @@ namespace UnityEngine
         /// collider's object, and rests on its top.</summary>
         internal static void Step(float deltaTime)
         {
-            List<Collider> colliders = Colliders().ToList();
+            List<Collider> colliders = Colliders();
             foreach (Rigidbody body in PlayerLoop.ActiveObjects().SelectMany(go => go.components.OfType<Rigidbody>()).ToList())
             {
                 if ((body.constraints & RigidbodyConstraints.FreezePosition) != 0 || !body.gameObject.activeInHierarchy) continue;
-                if (body.useGravity) body.velocity.y += gravity * deltaTime;
+                if (body.useGravity) body.velocity.y += Gravity * deltaTime;
                 body.transform.position += body.velocity * deltaTime;
                 Collider own = body.GetComponent<Collider>();
                 if (own == null || !own.enabled) continue;

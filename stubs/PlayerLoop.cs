@@ -104,8 +104,12 @@ namespace UnityEngine
                 _methods[(type, message)] = method;
             }
             try { method?.Invoke(target, args); }
-            catch (TargetInvocationException e) { Console.Error.WriteLine($"{type.Name}.{message}: {e.InnerException}"); }
+            catch (TargetInvocationException e) { Log($"{type.Name}.{message}", e.InnerException); }
         }
+
+        /// <summary>A script's exception is printed as one line and the frame goes on.</summary>
+        private static void Log(string where, Exception e) =>
+            Console.Error.WriteLine($"{where}: {e.GetType().Name}: {e.Message} ({e.StackTrace?.Split('\n')[0].Trim()})");
 
         internal static void SendToAll(GameObject go, string message, params object[] args)
         {
@@ -126,7 +130,7 @@ namespace UnityEngine
             }
             catch (Exception e)
             {
-                Console.Error.WriteLine($"{r.owner.GetType().Name} coroutine: {e}");
+                Log($"{r.owner.GetType().Name} coroutine", e);
                 return false;
             }
             r.frame = _frame;
