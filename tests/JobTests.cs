@@ -205,10 +205,12 @@ public class JobTests
 
         game = Play("40 Mouse X=1");
         Consumeable water = OnShelf(game.shop.waterSpawnPoints);
-        Run(game, "1 Interaction", "1 Action", "160 Mouse X=1", "150 Alt Action", "1 Alt Action, Action", "60");
+        Run(game, "1 Interaction", "1 Action", "160 Mouse X=1", "150 Alt Action");
+        _printed.GetStringBuilder().Clear();
+        Run(game, "1 Alt Action, Action", "60");
         Assert.Null(water.transform.parent);
         Assert.True(water.gameObject.activeSelf);
-        Assert.Equal(1, Played("bottle breaks") + Played("empty bottle hits the floor") - 1);
+        Assert.DoesNotContain("♪", _printed.ToString());
     }
 
     [Fact]
