@@ -18,6 +18,7 @@ public class GameScene
 {
     public const float FrameTime = 1f / 60;
     public const int InteractableLayer = 6, GroundLayer = 7;
+    private static readonly Vector3 _furnitureSize = new Vector3(0.6f, 0.6f, 0.6f);
     private static readonly string[] _vitalNames = { "health", "thirst", "hunger", "urine", "alcohol", "fatigue" };
 
     public GameObject player, playerCamera, hand, interactionUI, trashBin, light0, light1, sign;
@@ -153,14 +154,10 @@ public class GameScene
         s.sandwich = Product<Sandwich>("Sandwich", Around(120));
         s.sandwich.so_food = Asset<Food_SO>(f => { f.foodName = "Sandwich"; f.foodAmount = 5; f.food = 0.1f; f.thirst = 0.05f; });
         Product<Sausage>("Sausage", Around(150)).so_food = Asset<Food_SO>(f => { f.foodName = "Sausage"; f.foodAmount = 5; f.food = 0.1f; f.thirst = 0.2f; });
-        s.door = Item<Door>("Door", Around(180), new Vector3(0.6f, 0.6f, 0.6f));
-        s.door.canOpen = true;
-        s.door.gameObject.AddComponent<Animator>();
-        s.window = Item<Window>("Window", Around(210), new Vector3(0.6f, 0.6f, 0.6f));
-        s.window.canOpen = true;
-        s.window.gameObject.AddComponent<Animator>();
-        Item<Bed>("Bed", Around(240), new Vector3(0.6f, 0.6f, 0.6f));
-        Item<Grill>("Grill", Around(270), new Vector3(0.6f, 0.6f, 0.6f));
+        s.door = Opening<Door>("Door", Around(180));
+        s.window = Opening<Window>("Window", Around(210));
+        Item<Bed>("Bed", Around(240), _furnitureSize);
+        Item<Grill>("Grill", Around(270), _furnitureSize);
 
         GameObject lights = Make("Lights", new Vector3(0, 5, 0));
         s.light0 = Make("Light 0", new Vector3(-1, 0, 0), lights);
@@ -216,6 +213,15 @@ public class GameScene
         go.layer = InteractableLayer;
         go.AddComponent<BoxCollider>().size = size;
         return go.AddComponent<T>();
+    }
+
+    /// <summary>A door or window that can open, with its own animator.</summary>
+    private static T Opening<T>(string name, Vector3 position) where T : Openable, new()
+    {
+        T openable = Item<T>(name, position, _furnitureSize);
+        openable.canOpen = true;
+        openable.gameObject.AddComponent<Animator>();
+        return openable;
     }
 
     /// <summary>A consumeable held still in its place until it is picked up.</summary>

@@ -100,6 +100,8 @@ namespace UnityEngine
         internal static List<Collider> Colliders() =>
             PlayerLoop.ActiveObjects().SelectMany(go => go.components.OfType<Collider>()).Where(c => c.enabled).ToList();
 
+        private static IEnumerable<Collider> Colliders(int layerMask) => Colliders().Where(c => (layerMask & (1 << c.gameObject.layer)) != 0);
+
         internal static bool Above(Collider c, Vector3 p)
         {
             Vector3 d = p - c.transform.position, e = c.extents;
@@ -110,9 +112,8 @@ namespace UnityEngine
         public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance, int layerMask)
         {
             hitInfo = new RaycastHit { distance = float.MaxValue };
-            foreach (Collider c in Colliders())
+            foreach (Collider c in Colliders(layerMask))
             {
-                if ((layerMask & (1 << c.gameObject.layer)) == 0) continue;
                 Vector3 min = c.transform.position - c.extents, max = c.transform.position + c.extents;
                 float near = 0, far = maxDistance;
                 bool inside = true;
@@ -136,9 +137,8 @@ namespace UnityEngine
 
         public static bool CheckSphere(Vector3 position, float radius, int layerMask)
         {
-            foreach (Collider c in Colliders())
+            foreach (Collider c in Colliders(layerMask))
             {
-                if ((layerMask & (1 << c.gameObject.layer)) == 0) continue;
                 Vector3 d = position - c.transform.position, e = c.extents;
                 Vector3 outside = new Vector3(MathF.Max(0, MathF.Abs(d.x) - e.x), MathF.Max(0, MathF.Abs(d.y) - e.y), MathF.Max(0, MathF.Abs(d.z) - e.z));
                 if (outside.sqrMagnitude <= radius * radius) return true;
