@@ -141,19 +141,19 @@ public class GameScene
         GameObject shelf = Make("Shelf", Vector3.zero);
         GameObject shop = Make("Shop", Vector3.zero);
         s.shop = shop.AddComponent<Shop>();
-        s.shop.beer = Prefab<Beer>("Beer", DrinkAsset("Beer", 10, 4, 0.05f, 0, 0.01f, 0.02f, 0.05f, 0.01f), broken.transform);
-        s.shop.vodka = Prefab<Vodka>("Vodka", DrinkAsset("Vodka", 5, 6, 0.02f, 0, 0.01f, 0.01f, 0.15f, 0.02f), broken.transform);
-        s.shop.water = Prefab<Water>("Water", DrinkAsset("Water", 10, 2, 0.1f, 0, 0, 0.02f, 0, 0), null);
+        s.shop.beer = Prefab<Beer>("Beer", DrinkAsset("Beer", 10, 4, 3, 0, 0.6f, 1.2f, 3, 0.6f), broken.transform);
+        s.shop.vodka = Prefab<Vodka>("Vodka", DrinkAsset("Vodka", 5, 6, 1.2f, 0, 0.6f, 0.6f, 9, 1.2f), broken.transform);
+        s.shop.water = Prefab<Water>("Water", DrinkAsset("Water", 10, 2, 6, 0, 0, 1.2f, 0, 0), null);
         s.shop.beerSpawnPoints = new[] { Make("Beer point", Around(0), shelf).transform };
         s.shop.vodkaSpawnPoints = new[] { Make("Vodka point", Around(30), shelf).transform };
         s.shop.waterSpawnPoints = new[] { Make("Water point", Around(60), shelf).transform };
         s.shop.daysToRespawn = 1;
 
         s.juice = Product<Juice>("Juice", Around(90));
-        s.juice.so_drink = DrinkAsset("Juice", 10, 3, 0.08f, 0.02f, 0, 0.02f, 0, 0);
+        s.juice.so_drink = DrinkAsset("Juice", 10, 3, 4.8f, 1.2f, 0, 1.2f, 0, 0);
         s.sandwich = Product<Sandwich>("Sandwich", Around(120));
-        s.sandwich.so_food = Asset<Food_SO>(f => { f.foodName = "Sandwich"; f.foodAmount = 5; f.food = 0.1f; f.thirst = 0.05f; });
-        Product<Sausage>("Sausage", Around(150)).so_food = Asset<Food_SO>(f => { f.foodName = "Sausage"; f.foodAmount = 5; f.food = 0.1f; f.thirst = 0.2f; });
+        s.sandwich.so_food = Asset<Food_SO>(f => { f.foodName = "Sandwich"; f.foodAmount = 5; f.food = 6; f.thirst = 3; });
+        Product<Sausage>("Sausage", Around(150)).so_food = Asset<Food_SO>(f => { f.foodName = "Sausage"; f.foodAmount = 5; f.food = 6; f.thirst = 12; });
         s.door = Opening<Door>("Door", Around(180));
         s.window = Opening<Window>("Window", Around(210));
         Item<Bed>("Bed", Around(240), _furnitureSize);

@@ -56,7 +56,7 @@ public class Clock : MonoBehaviour
                 fatigueDay++;
             }
             _currentDay++;
-            clockTime = 0;
+            clockTime -= 24;
         }
 
         _currentTime = TimeSpan.FromHours(clockTime);

@@ -72,8 +72,8 @@ public abstract class Drink : Consumeable
 
         if (isConsuming)
         {
-            // Each frame starts a new coroutine that runs one step, so the vitals are applied once
-            // per frame for as long as consuming lasts.
+            // Each frame starts a new coroutine that runs one step, so the vitals are applied each
+            // frame, scaled by deltaTime, for as long as consuming lasts.
             StartCoroutine(Consume());
         }
         else
@@ -86,19 +86,19 @@ public abstract class Drink : Consumeable
     {
         if (this is IAlcohol)
         {
-            // Vital amounts are added every frame and do not scale with deltaTime, so the total
-            // depends on frame rate.
-            Vitals.instance.Drink(drink);
-            Vitals.instance.AddHunger(hunger);
-            Vitals.instance.AddUrine(urine);
-            Vitals.instance.AddAlcohol(alcohol);
-            Vitals.instance.AddFatigue(fatigue);
+            // Vital amounts are rates per second, scaled by deltaTime, so the total does not
+            // depend on frame rate.
+            Vitals.instance.Drink(drink * Time.deltaTime);
+            Vitals.instance.AddHunger(hunger * Time.deltaTime);
+            Vitals.instance.AddUrine(urine * Time.deltaTime);
+            Vitals.instance.AddAlcohol(alcohol * Time.deltaTime);
+            Vitals.instance.AddFatigue(fatigue * Time.deltaTime);
         }
         else
         {
-            Vitals.instance.Drink(drink);
-            Vitals.instance.Eat(food);
-            Vitals.instance.AddUrine(urine);
+            Vitals.instance.Drink(drink * Time.deltaTime);
+            Vitals.instance.Eat(food * Time.deltaTime);
+            Vitals.instance.AddUrine(urine * Time.deltaTime);
         }
 
         // Example: an amount of 10 lasts 2 seconds.

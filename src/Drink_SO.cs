@@ -1,6 +1,6 @@
 /*
  * Asset type, made from the Items/Drink menu, that stores one drink's name, amount, cost and a
- * value for each vital it affects.
+ * rate per second of drinking for each vital it affects.
  */
 using UnityEngine;
 

@@ -42,12 +42,12 @@ public abstract class Food : Consumeable
     }
 
     /// <summary>
-    /// Eat and thirst are applied every frame, as in Drink.Consume.
+    /// Eat and thirst are applied every frame, scaled by deltaTime, as in Drink.Consume.
     /// </summary>
     private IEnumerator Consume()
     {
-        Vitals.instance.Eat(food);
-        Vitals.instance.AddThirst(thirst);
+        Vitals.instance.Eat(food * Time.deltaTime);
+        Vitals.instance.AddThirst(thirst * Time.deltaTime);
 
         amountToConsume -= 5 * Time.deltaTime;
 

@@ -1,5 +1,6 @@
 /*
- * Items/Food asset storing a food's name, amount, cost and its thirst and food values.
+ * Items/Food asset storing a food's name, amount, cost and its thirst and food rates per second of
+ * eating.
  */
 using UnityEngine;
 

@@ -2,8 +2,8 @@
  * Each frame casts a ray from the player camera through the mouse position, up to the distance and
  * layers read from SO_Player in Start. When it hits an object whose Interactable is tagged
  * "Interactable Object", the Interaction and Action buttons call Interact and ObjectAction while
- * canInteract is true, and InteractionInfo runs either way. A miss calls HideInteractionUI on the
- * last Interactable held.
+ * canInteract is true, and InteractionInfo runs either way. A miss, or a hit on an object with no
+ * Interactable, calls HideInteractionUI on the last Interactable held.
  */
 using System;
 using UnityEngine;
@@ -56,7 +56,7 @@ public class Interaction : MonoBehaviour
             // raycast for interaction
             Ray ray = playerCamera.ScreenPointToRay(Input.mousePosition);
             RaycastHit hitInfo;
-            if (Physics.Raycast(ray, out hitInfo, _interactionDistance, _interactionMask))
+            if (Physics.Raycast(ray, out hitInfo, _interactionDistance, _interactionMask) && hitInfo.collider.GetComponent<Interactable>() != null)
             {
                 // take the interactable component from the object
                 _interactable = hitInfo.collider.GetComponent<Interactable>();

@@ -125,12 +125,12 @@ public class PLAYER_Movement : MonoBehaviour
         // crouch down
         if (_isCrouching)
         {
-            S_Movement.Crouching(_playerCamera, _characterController, _moveSpeed, _so_player);
+            S_Movement.Crouching(_playerCamera, _characterController, ref _moveSpeed, _so_player);
         }
         // crouch up
         else
         {
-            S_Movement.Crouching(_playerCamera, _characterController, _moveSpeed, _so_player, (false));
+            S_Movement.Crouching(_playerCamera, _characterController, ref _moveSpeed, _so_player, (false));
         }
     }
 }

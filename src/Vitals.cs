@@ -320,10 +320,11 @@ public class Vitals : MonoBehaviour
     // additions
     public void TakeDamage(float damage)
     {
-        // These adjust values with no clamping; the per-frame coroutines clamp thirst, hunger,
-        // urine and alcohol on the next frame, while health is clamped, and checked for death,
-        // only when Health runs.
+        // Health runs at once, so health is clamped and checked for death; the others adjust
+        // values with no clamping, and the per-frame coroutines clamp thirst, hunger, urine and
+        // alcohol on the next frame.
         _health -= damage;
+        StartCoroutine(Health(0));
     }
     public void Heal(float heal)
     {

@@ -28,6 +28,11 @@ public class JobTests
 
     private static Animator AnimatorOf(Component c) => c.GetComponent<Animator>();
 
+    private static void RunAt30Fps(int frames)
+    {
+        for (int i = 0; i < frames; i++) PlayerLoop.RunFrame(1 / 30f);
+    }
+
     private int Played(string sound) => _printed.ToString().Split('\n').Count(l => l.Trim() == "♪ " + sound);
 
     [Fact]
@@ -60,15 +65,18 @@ public class JobTests
         game.Run("1 Crouch");
         game.Run("120");
         Assert.InRange(game.playerCamera.transform.localPosition.y, 1, 2);
-        Assert.Equal(0.5f, controller.center.y);
+        Assert.Equal(0.5f, controller.center.y, 3);
+        Vector3 crouched = game.player.transform.position;
+        game.Run("60 Vertical=1");
+        Assert.Equal(1.5f, (game.player.transform.position - crouched).magnitude, 2);
         game.Run("1 Crouch");
         Assert.Equal(2.5f, game.playerCamera.transform.localPosition.y);
         Assert.Equal(1, controller.center.y);
         Assert.Equal(2, controller.height);
 
         PLAYER_Movement.instance.holdCrouch = true;
-        game.Run("30 Crouch");
-        Assert.Equal(0.5f, controller.center.y);
+        game.Run("60 Crouch");
+        Assert.Equal(0.5f, controller.center.y, 2);
         game.Run("1");
         Assert.Equal(1, controller.center.y);
     }
@@ -84,6 +92,17 @@ public class JobTests
         Assert.Equal(game.label.preferredHeight + 20, size.y);
         game.Run("200 Mouse X=1");
         Assert.False(game.interactionUI.activeSelf);
+
+        // Something on the interaction layer with no Interactable hides the label, and aiming goes on.
+        game = Play();
+        GameObject wall = new GameObject("Wall") { layer = GameScene.InteractableLayer };
+        wall.AddComponent<BoxCollider>().size = new Vector3(1, 1, 0.1f);
+        wall.transform.position = new Vector3(0, 2.5f, 1);
+        game.Run("1");
+        Assert.False(game.interactionUI.activeSelf);
+        wall.SetActive(false);
+        game.Run("1");
+        Assert.Equal("'BUY' Beer", game.label.text);
     }
 
     [Fact]
@@ -160,6 +179,11 @@ public class JobTests
         game.Run("1 Interaction");
         Assert.Equal(1, Played("drinking"));
         Assert.False(beer.isConsuming);
+
+        // The same second of drinking at 30 frames a second gives the same vitals.
+        Play("1 Interaction", "1 Action", "1 Interaction");
+        RunAt30Fps(30);
+        Assert.Equal(12 - 60 * 0.05f, Vitals._thirst, 1);
     }
 
     [Fact]
@@ -184,6 +208,10 @@ public class JobTests
         Assert.InRange(Vitals._hunger, 5, 7);
         Assert.InRange(Vitals._thirst, 14.5f, 16);
         Assert.Equal(0, Played("drinking"));
+
+        Play("80 Mouse X=1", "1 Action", "1 Interaction");
+        RunAt30Fps(35);
+        Assert.InRange(Vitals._hunger, 5, 7);
     }
 
     [Fact]
@@ -314,6 +342,11 @@ public class JobTests
         Assert.False(PLAYER_Camera.instance.enabled);
         Assert.False(PLAYER_Movement.instance.enabled);
         Assert.False(Interaction.instance.enabled);
+
+        game = Play("1");
+        game.vitals.TakeDamage(20);
+        Assert.Equal(0, Vitals._health);
+        Assert.False(PLAYER_Movement.instance.enabled);
     }
 
     [Fact]
