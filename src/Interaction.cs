@@ -20,7 +20,7 @@ public class Interaction : MonoBehaviour
     [HideInInspector]
     public bool canInteract;
     #endregion
-    #region Composants
+    #region Components
     public SO_Player so_player;
     public Camera playerCamera;
     #endregion

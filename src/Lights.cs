@@ -14,30 +14,30 @@ public class Lights : MonoBehaviour
     /// <summary>
     /// Static, so every Lights instance shares one wait object instead of allocating one per step.
     /// </summary>
-    private static WaitForSeconds delay0 = new WaitForSeconds(5f);
+    private static WaitForSeconds delay = new WaitForSeconds(5f);
     
 
     private void Awake()
     {
-        StartCoroutine(LightsCH());
+        StartCoroutine(CycleLights());
     }
 
-    IEnumerator LightsCH()
+    IEnumerator CycleLights()
     {
         while(true)
         {
             light0.SetActive(true);
             light1.SetActive(true);
-            yield return delay0;
+            yield return delay;
             light0.SetActive(false);
             light1.SetActive(true);
-            yield return delay0;
+            yield return delay;
             light0.SetActive(true);
             light1.SetActive(false);
-            yield return delay0;
+            yield return delay;
             light0.SetActive(false);
             light1.SetActive(false);
-            yield return delay0;
+            yield return delay;
         }
     }
 }

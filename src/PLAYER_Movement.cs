@@ -29,7 +29,7 @@ public class PLAYER_Movement : MonoBehaviour
     // ----------------------------
     private float _moveSpeed;
     private float _groundCheckDistance;
-    private LayerMask _groundMaks;
+    private LayerMask _groundMask;
     private float _gravity;
     private float _jumpHeight;
     private Vector3 _velocity;
@@ -45,7 +45,7 @@ public class PLAYER_Movement : MonoBehaviour
     {
         _moveSpeed = _so_player.moveSpeed;
         _groundCheckDistance = _so_player.groundCheckDistance;
-        _groundMaks = _so_player.groundMasks;
+        _groundMask = _so_player.groundMasks;
         _gravity = _so_player.gravity;
         _jumpHeight = _so_player.jumpHeight;
     }
@@ -58,7 +58,7 @@ public class PLAYER_Movement : MonoBehaviour
     private void Movement()
     {
         // Ground Detection
-        _isGrounded = Physics.CheckSphere(_groundCheck.position, _groundCheckDistance, _groundMaks);
+        _isGrounded = Physics.CheckSphere(_groundCheck.position, _groundCheckDistance, _groundMask);
         // Resetting to a small negative speed rather than zero stops fall speed from building up
         // while standing and keeps the controller pressed onto the ground.
         if (_isGrounded && _velocity.y < 0) _velocity.y = -2f;

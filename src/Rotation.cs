@@ -27,12 +27,12 @@ public class Rotation : MonoBehaviour
 
     void LateUpdate()
     {
-        float _time = Time.time;
+        float time = Time.time;
 
         // With the defaults, x goes from 0 to 5 and back every 20 seconds.
-        float _rotX = Mathf.PingPong(rotSpeedX * _time, rotLengthX);
-        float _rotY = Mathf.PingPong(rotSpeedY * _time, rotLengthY);
-        float _rotZ = Mathf.PingPong(rotSpeedZ * _time, rotLengthZ);
-        tr.Rotate(new Vector3(_rotX, _rotY, _rotZ), rotSpeedAll * Time.deltaTime);
+        float rotX = Mathf.PingPong(rotSpeedX * time, rotLengthX);
+        float rotY = Mathf.PingPong(rotSpeedY * time, rotLengthY);
+        float rotZ = Mathf.PingPong(rotSpeedZ * time, rotLengthZ);
+        tr.Rotate(new Vector3(rotX, rotY, rotZ), rotSpeedAll * Time.deltaTime);
     }
 }

@@ -15,7 +15,7 @@ public class SFX_Storage : MonoBehaviour
     public AudioClip drink_SFX, burp_SFX, bottleHitGround_SFX, emptyBottleHitGround_SFX, brokenBottlehitGroundSFX, cashRegister_SFX;
 
     // Get reference on BTS Audio sounds
-    private static AudioClip _drinkSFX, _burpSFX, _bottlehitGroundSFX, _emptyBottlehitGroundSFX, _brokenBottlehitGroundSFX, _cashRegisterSFX;
+    private static AudioClip _drinkSFX, _burpSFX, _bottleHitGroundSFX, _emptyBottleHitGroundSFX, _brokenBottleHitGroundSFX, _cashRegisterSFX;
 
     // Get reference on BTS Audio sources
     private static AudioSource _drinkAS, _burpAS, _bottleAS1, _bottleAS2, _bottleAS3, _cashRegisterAS;
@@ -37,9 +37,9 @@ public class SFX_Storage : MonoBehaviour
         // AudioClips
         _drinkSFX = drink_SFX;
         _burpSFX = burp_SFX;
-        _bottlehitGroundSFX = bottleHitGround_SFX;
-        _emptyBottlehitGroundSFX = emptyBottleHitGround_SFX;
-        _brokenBottlehitGroundSFX = brokenBottlehitGroundSFX;
+        _bottleHitGroundSFX = bottleHitGround_SFX;
+        _emptyBottleHitGroundSFX = emptyBottleHitGround_SFX;
+        _brokenBottleHitGroundSFX = brokenBottlehitGroundSFX;
         _cashRegisterSFX = cashRegister_SFX;
     }
 
@@ -63,17 +63,17 @@ public class SFX_Storage : MonoBehaviour
     }
     public static void bottleHitGroundSFX()
     {
-        _bottleAS1.clip = _bottlehitGroundSFX;
+        _bottleAS1.clip = _bottleHitGroundSFX;
         _bottleAS1.PlayOneShot(_bottleAS1.clip, 1f);
     }
     public static void emptyBottleHitGroundSFX()
     {
-        _bottleAS2.clip = _emptyBottlehitGroundSFX;
+        _bottleAS2.clip = _emptyBottleHitGroundSFX;
         _bottleAS2.PlayOneShot(_bottleAS2.clip, 1f);
     }
     public static void brokenBottleHitGroundSFX()
     {
-        _bottleAS3.clip = _brokenBottlehitGroundSFX;
+        _bottleAS3.clip = _brokenBottleHitGroundSFX;
         _bottleAS3.PlayOneShot(_bottleAS3.clip, 0.25f);
     }
     public static void cashRegisterSFX()

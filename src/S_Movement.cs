@@ -13,12 +13,12 @@ public static class S_Movement
 
     public static void Crouching(Camera playerCam, CharacterController characterController, ref float moveSpeed, SO_Player so_player)
     {
-        float crouchSpeed = so_player.smoothCrouch;
+        float smoothTime = so_player.smoothCrouch;
 
         // Camera | Center | Height
-        float playerCamValue = Mathf.SmoothDamp(playerCam.transform.localPosition.y, 1, ref _camVelocity, crouchSpeed);
-        float characterControllerCenterValue = Mathf.SmoothDamp(characterController.center.y, 0.5f, ref _centerVelocity, crouchSpeed);
-        float characterControllerHeightValue = Mathf.SmoothDamp(characterController.height, 1, ref _heightVelocity, crouchSpeed);
+        float playerCamValue = Mathf.SmoothDamp(playerCam.transform.localPosition.y, 1, ref _camVelocity, smoothTime);
+        float characterControllerCenterValue = Mathf.SmoothDamp(characterController.center.y, 0.5f, ref _centerVelocity, smoothTime);
+        float characterControllerHeightValue = Mathf.SmoothDamp(characterController.height, 1, ref _heightVelocity, smoothTime);
 
         playerCam.transform.localPosition = new Vector3(0, playerCamValue, 0);
         characterController.center = new Vector3(0, characterControllerCenterValue, 0);
