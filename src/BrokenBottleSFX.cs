@@ -7,11 +7,9 @@ public class BrokenBottleSFX : MonoBehaviour
     /// </summary>
     private void OnCollisionEnter(Collision collision)
     {      
-        Collision col = collision;
-
-        if (col != null)
+        if (collision != null)
         {
-            if (col.gameObject.GetComponent<CanBreakThings>())
+            if (collision.gameObject.GetComponent<CanBreakThings>())
             {
                 SFX_Storage.brokenBottleHitGroundSFX();             
             }

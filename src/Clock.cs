@@ -62,10 +62,9 @@ public class Clock : MonoBehaviour
         _currentTime = TimeSpan.FromHours(clockTime);
 
         // TimeSpan text reads "hh:mm:ss", so fields 0 and 1 give hours and minutes.
-        string[] tempSplit = _currentTime.ToString().Split(':');
-        string tempDay = _currentDay.ToString();
+        string[] timeParts = _currentTime.ToString().Split(':');
 
-        clockText.text = tempSplit[0] + ":" + tempSplit[1] + " - Day: " + tempDay;
+        clockText.text = timeParts[0] + ":" + timeParts[1] + " - Day: " + _currentDay;
     }
     /// <summary>
     /// Each frame adds a movement term and an alcohol term; standing sober adds twice the base
@@ -103,7 +102,5 @@ public class Clock : MonoBehaviour
             fatigueTime = 0;
             fatigueDay = 1;
         }
-
-        TimeSpan fatigueTimeTS = TimeSpan.FromHours(fatigueTime);
     }
 }

@@ -23,15 +23,13 @@ public abstract class Drink : Consumeable
     {
         if (this is IGlassBottle)
         {
-            Collision col = collision;
-
-            if (col != null)
+            if (collision != null)
             {
-                if (col.gameObject.GetComponent<CanBreakThings>())
+                if (collision.gameObject.GetComponent<CanBreakThings>())
                 {
                     // Compares the squared speed, so groundHitPower must be set as a squared
                     // threshold; for example, 25 means a speed of 5.
-                    if (col.relativeVelocity.sqrMagnitude >= groundHitPower)
+                    if (collision.relativeVelocity.sqrMagnitude >= groundHitPower)
                     {
                         SFX_Storage.bottleHitGroundSFX();
 

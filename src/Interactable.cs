@@ -43,7 +43,7 @@ public abstract class Interactable : MonoBehaviour
     #endregion
 
     #region Throw Functionality
-    [HideInInspector] public UnityEngine.UI.Slider chargeSlider; 
+    [HideInInspector] public Slider chargeSlider; 
 
     [HideInInspector] public float chargeLevel, chargeSpeed, maxCharge;
 
@@ -63,7 +63,7 @@ public abstract class Interactable : MonoBehaviour
         animator = GetComponentInParent<Animator>();
 
         // Throw 
-        chargeSlider = GameObject.Find("ChargeLevel_slider").GetComponent<UnityEngine.UI.Slider>();
+        chargeSlider = GameObject.Find("ChargeLevel_slider").GetComponent<Slider>();
     }
 
     public virtual void Start()

@@ -130,7 +130,7 @@ public class PLAYER_Movement : MonoBehaviour
         // crouch up
         else
         {
-            S_Movement.Crouching(_playerCamera, _characterController, ref _moveSpeed, _so_player, (false));
+            S_Movement.Crouching(_playerCamera, _characterController, ref _moveSpeed, _so_player, false);
         }
     }
 }

@@ -13,7 +13,7 @@ public static class PlayerPrefsBool
 
     public static bool GetBool(string name)
     {
-        return PlayerPrefs.GetInt(name) == 1 ? true : false;
+        return PlayerPrefs.GetInt(name) == 1;
     }
 
     public static bool GetBool(string name, bool defaultValue)

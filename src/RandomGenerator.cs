@@ -31,8 +31,7 @@ public class RandomGenerator : MonoBehaviour
         System.Random rnd = new System.Random();
 
         int position = rnd.Next(randomDrinkNames.Length);
-        string name = randomDrinkNames[position];
 
-        m_objectName = name;
+        m_objectName = randomDrinkNames[position];
     }
 }

@@ -26,11 +26,9 @@ public static class S_Text
         // background.
         var paddingAdjuster = 10f;
 
-        var tempWidth = interactableObjectText.preferredWidth + paddingAdjuster * 2;
-        var tempHeight = interactableObjectText.preferredHeight + paddingAdjuster * 2;
+        var width = interactableObjectText.preferredWidth + paddingAdjuster * 2;
+        var height = interactableObjectText.preferredHeight + paddingAdjuster * 2;
 
-        var tempSize = new Vector2(tempWidth, tempHeight);
-
-        interactionUI_Background.sizeDelta = tempSize;
+        interactionUI_Background.sizeDelta = new Vector2(width, height);
     }
 }

@@ -46,14 +46,14 @@ public static class S_Transform
     {
         go.GetComponent<MeshRenderer>().enabled = false;
         go.GetComponent<Collider>().enabled = false;
-        go.transform.parent = UnityEngine.GameObject.Find("Trash Bin").transform;
+        go.transform.parent = GameObject.Find("Trash Bin").transform;
 
         go.gameObject.SetActive(false);
     }
 
     public static void MoveObjectToTrashBin(Transform go, float xPos, float yPos, float zPos)
     {
-        go.transform.parent = UnityEngine.GameObject.Find("Trash Bin").transform;
+        go.transform.parent = GameObject.Find("Trash Bin").transform;
 
         go.localPosition = new Vector3(xPos, yPos, zPos);
 
