@@ -6,7 +6,7 @@ using UnityEngine;
 public class Beer : Drink, IGlassBottle, IAlcohol
 {
     // Beer Implementation ---------------------------------------------------------------
-    public void I_GlassBottle() { } // 1.
-    public void I_Alcohol() { } // 2.
+    public void I_GlassBottle() { }
+    public void I_Alcohol() { }
     //------------------------------------------------------------------------------------
 }

@@ -1,5 +1,4 @@
 using UnityEngine;
-using UnityEngine.Animations;
 
 /// <summary>
 /// Implementing IBrokenBottle is what enables the five-second disposal in the base Update.

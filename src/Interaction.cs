@@ -5,9 +5,7 @@
  * canInteract is true, and InteractionInfo runs either way. A miss, or a hit on an object with no
  * Interactable, calls HideInteractionUI on the last Interactable held.
  */
-using System;
 using UnityEngine;
-using UnityEngine.SceneManagement;
 
 public class Interaction : MonoBehaviour
 {

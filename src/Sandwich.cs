@@ -5,5 +5,5 @@ using UnityEngine;
 /// </summary>
 public class Sandwich : Food, IFood
 {
-    public void I_Food() { } // 1.
+    public void I_Food() { }
 }

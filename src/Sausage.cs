@@ -5,5 +5,5 @@ using UnityEngine;
 /// </summary>
 public class Sausage : Food, IFood
 {
-    public void I_Food() { } // 1.
+    public void I_Food() { }
 }

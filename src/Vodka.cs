@@ -6,7 +6,7 @@ using UnityEngine;
 public class Vodka : Drink, IGlassBottle, IAlcohol
 {
     // Vodka Implementation --------------------------------------------------------------
-    public void I_GlassBottle() { } // 1.
-    public void I_Alcohol() { } // 2.
+    public void I_GlassBottle() { }
+    public void I_Alcohol() { }
     //------------------------------------------------------------------------------------
 }

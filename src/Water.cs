@@ -6,6 +6,6 @@ using UnityEngine;
 public class Water : Drink, IPlasticBottle
 {
     // Water Implementation --------------------------------------------------------------
-    public void I_PlasticBottle() { } // 1.
+    public void I_PlasticBottle() { }
     //------------------------------------------------------------------------------------
 }

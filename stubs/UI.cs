@@ -31,11 +31,6 @@ namespace UnityEngine.UI
     }
 }
 
-namespace UnityEngine.Animations
-{
-    internal static class Namespace { }
-}
-
 namespace TMPro
 {
     /// <summary>Text whose preferred size grows with the text: 10 units a character, 30 a line.</summary>
